@@ -261,11 +261,11 @@ public class GamePlayController : MonoBehaviour
             pausePanel.SetActive(false);
 
         }
-        else if (tempGO.name == replayButton.name)
+        else if (tempGO.name == replayButton.name || tempGO.name == retryLevelButton.name)
         {
             Application.LoadLevel(Application.loadedLevel);
         }
-        else if (tempGO.name == mainMenuButton.name)
+        else if (tempGO.name == mainMenuButton.name || tempGO.name == mainMenuFromLosePanel.name || tempGO.name == mainMenuFromLevelUp.name)
         {
             Application.LoadLevel(0);
         }
@@ -416,6 +416,7 @@ public class GamePlayController : MonoBehaviour
                 {
                     if (PlayerPrefs.GetInt("Sound") == 1)
                     {
+                        audio.PlayOneShot(gateClosingSound);
                     }
 
                     gameOverPanel.SetActive(true);

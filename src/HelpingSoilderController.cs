@@ -29,9 +29,9 @@ public class HelpingSoilderController : MonoBehaviour
             GameObject[] tempObject = GameObject.FindGameObjectsWithTag("Wave1");
             if (tempObject.Length > 0)
             {
-                // The integer Range upper bound is exclusive, so the last found enemy is never
-                // picked, and with exactly one enemy index 0 is always chosen.
-                targetToAttack = tempObject[UnityEngine.Random.Range(0, tempObject.Length - 1)];
+                // The integer Range upper bound is exclusive, so every found enemy, the last one
+                // included, can be picked.
+                targetToAttack = tempObject[UnityEngine.Random.Range(0, tempObject.Length)];
                 selfMode = helperMode.Attacking;
             }
 
