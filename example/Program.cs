@@ -79,7 +79,7 @@ public static class Program
         Console.WriteLine("prefs: " + string.Join(" ", new[] { "Sound", "DontShowTutorial", "StageNo", "LevelNo" }
             .Where(PlayerPrefs.HasKey).Select(key => key + "=" + PlayerPrefs.GetInt(key))));
         var active = Engine.Objects.ToList();
-        Console.WriteLine("panels: " + string.Join(" ", active.Where(go => go.name.Contains("Panel") || go.name.EndsWith("Demo")).Select(go => go.name)));
+        Console.WriteLine("panels: " + string.Join(" ", active.Where(go => (go.name.Contains("Panel") || go.name.EndsWith("Demo")) && go.GetComponent<UIEventListener>() == null).Select(go => go.name)));
         Console.WriteLine("buttons: " + string.Join(" ", active.Where(go => go.GetComponent<UIEventListener>() != null).Select(go => go.name)));
         Console.WriteLine("bars: " + string.Join(" ", Object.FindObjectsOfType<UISlider>().Select(bar => bar.name + "=" + bar.sliderValue.ToString("0.000"))));
         Console.WriteLine("audio: " + string.Join(" ", Object.FindObjectsOfType<AudioSource>().Select(source => source.name + "=" + source.volume)));

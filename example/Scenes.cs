@@ -44,6 +44,7 @@ public static class Scenes
     {
         var menu = Obj("MainMenu");
         Audio(menu);
+        menu.AddComponent<Constants>();
         var controller = menu.AddComponent<MainMenuController>();
         controller.playButton = Obj("PlayButton", menu);
         controller.moreGamesButton = Obj("MoreGamesButton", menu);

@@ -278,7 +278,7 @@ namespace UnityEngine
     {
         static System.Random generator = new System.Random();
         public static int seed { set { generator = new System.Random(value); } }
-        public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
+        public static float Range(float min, float max) { return min + (float)(generator.Next(int.MaxValue) / (double)(int.MaxValue - 1)) * (max - min); }
         // The upper bound is exclusive.
         public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
     }
@@ -349,7 +349,7 @@ namespace UnityEngine
 
     public class Animation : Component
     {
-        readonly Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
+        Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
         readonly Queue<string> queued = new Queue<string>();
         AnimationClip current;
         float time;
