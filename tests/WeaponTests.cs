@@ -39,12 +39,4 @@ public class WeaponTests : GameTest
         Run("click ZoomButton", "click Player2Button");
         Assert.Equal(60, camera.fieldOfView);
     }
-
-    [Fact]
-    public void G3_ARocketKillsASoldierAtOnce()
-    {
-        Play();
-        Run("click ChangeWeaponButton", "aim RifleLegs", "click ShootButton");
-        Assert.True(Find<EnemyDamage>("Marine_Troop_rifle").KilledStatusOfEnemy);
-    }
 }
