@@ -80,6 +80,8 @@ public static class Program
             .Where(PlayerPrefs.HasKey).Select(key => key + "=" + PlayerPrefs.GetInt(key))));
         var active = Engine.Objects.ToList();
         Console.WriteLine("panels: " + string.Join(" ", active.Where(go => (go.name.Contains("Panel") || go.name.EndsWith("Demo")) && go.GetComponent<UIEventListener>() == null).Select(go => go.name)));
+        Console.WriteLine("level: " + string.Join(" ", active.Where(go => go.GetComponent<WaveController>() != null || go.name == "DemoLevel").Select(go => go.name))
+            + ", players at " + string.Join(" ", Enumerable.Range(1, 4).Select(i => GameObject.Find("Player" + i)).Where(go => go != null).Select(go => go.transform.position)));
         Console.WriteLine("buttons: " + string.Join(" ", active.Where(go => go.GetComponent<UIEventListener>() != null).Select(go => go.name)));
         Console.WriteLine("bars: " + string.Join(" ", Object.FindObjectsOfType<UISlider>().Select(bar => bar.name + "=" + bar.sliderValue.ToString("0.000"))));
         Console.WriteLine("audio: " + string.Join(" ", Object.FindObjectsOfType<AudioSource>().Select(source => source.name + "=" + source.volume)));

@@ -22,10 +22,11 @@ namespace GoogleMobileAds.Api
     public class BannerView
     {
         public static readonly List<BannerView> created = new List<BannerView>();
-        public bool loaded, visible;
+        public bool visible;
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { created.Add(this); }
-        public void LoadAd(AdRequest request) { loaded = visible = true; }
+        // A loaded banner shows.
+        public void LoadAd(AdRequest request) { visible = true; }
         public void Show() { visible = true; }
         public void Hide() { visible = false; }
     }

@@ -5,15 +5,14 @@ namespace Heyzap
     public static class HeyzapAds
     {
         public const int FLAG_NO_OPTIONS = 0;
-        public static bool started;
-        public static void Start(string publisherId, int options) { started = true; }
+        public static void Start(string publisherId, int options) { }
     }
 
     public static class HZInterstitialAd
     {
         public static bool available;
-        public static int fetches, shown;
-        public static void Fetch() { fetches++; available = true; }
+        public static int shown;
+        public static void Fetch() { available = true; }
         public static bool IsAvailable() { return available; }
         public static void Show() { available = false; shown++; }
     }

@@ -12,7 +12,7 @@ namespace UnityEngine
 {
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
     public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
-    public enum KeyCode { None, Escape, Space }
+    public enum KeyCode { None, Escape }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
     public class RequireComponent : Attribute
