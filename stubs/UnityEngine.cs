@@ -156,7 +156,7 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        Vector3 localPosition;
+        Vector3 positionInWorld;
         Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
         public Quaternion rotation = Quaternion.identity;
@@ -164,11 +164,11 @@ namespace UnityEngine
         // World position; children keep their offset as their parent moves.
         public Vector3 position
         {
-            get { return localPosition; }
+            get { return positionInWorld; }
             set
             {
-                Vector3 delta = value - localPosition;
-                localPosition = value;
+                Vector3 delta = value - positionInWorld;
+                positionInWorld = value;
                 foreach (Transform child in children) child.position += delta;
             }
         }

@@ -56,6 +56,11 @@ public abstract class GameTest : IDisposable
         return GameObject.Find(name).GetComponent<T>();
     }
 
+    protected static void Send(string name, string message, object value = null)
+    {
+        Find(name).SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
+    }
+
     protected static float Bar(int player)
     {
         return Find<UISlider>("Player" + player + "HealthBar").sliderValue;

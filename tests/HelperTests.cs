@@ -39,8 +39,8 @@ public class HelperTests : GameTest
         Assert.NotNull(target);
         Assert.Equal("MR_Fire_squat", helper.GetComponent<Animation>().playing);
         Assert.Contains(helper.GetComponent<AudioSource>().played, clip => clip.name == "HelperShot");
-        Find(target).SendMessage("GetDamageOnHead", SendMessageOptions.DontRequireReceiver);
-        Find(target).SendMessage("GetDamageByRocket", SendMessageOptions.DontRequireReceiver);
+        Send(target, "GetDamageOnHead");
+        Send(target, "GetDamageByRocket");
         Run("wait 0.1");
         string next = Facing(helper, "Marine_Troop_gun", "Marine_Troop_rifle", "Marine_Troop_RocketGun", "Tank");
         Assert.NotNull(next);

@@ -21,7 +21,7 @@ public class LevelEndTests : GameTest
 
         PlayerPrefs.SetInt("Sound", 0);
         sound = Find<AudioSource>("GamePlayController");
-        Find("GamePlayController").SendMessage("Player3Damaged", 100f, SendMessageOptions.DontRequireReceiver);
+        Send("GamePlayController", "Player3Damaged", 100f);
         Run("wait 0.1");
         Assert.Empty(sound.played);
         Run("click MainMenuFromLosePanel");
@@ -42,7 +42,7 @@ public class LevelEndTests : GameTest
     public void G9_AKilledWaveSavesTheNextLevel()
     {
         Play();
-        Find("Marine_Troop_gun").SendMessage("GetDamageOnHead", SendMessageOptions.DontRequireReceiver);
+        Send("Marine_Troop_gun", "GetDamageOnHead");
         Run("wait 0.1");
         Assert.Null(Find("LevelUpPanel"));
         KillWave();

@@ -9,11 +9,6 @@ using Object = UnityEngine.Object;
 
 public class PlayTests : GameTest
 {
-    static void Send(string name, string message, object value = null)
-    {
-        Find(name).SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
-    }
-
     [Fact]
     public void G1_PlayersStandAtTheSavedLevelsPositions()
     {
