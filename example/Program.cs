@@ -92,7 +92,8 @@ public static class Program
         Console.WriteLine("kills: " + WaveController.TotalSoildersKilled);
         foreach (EnemyController enemy in Object.FindObjectsOfType<EnemyController>())
         {
-            Console.WriteLine("enemy " + enemy.name + " at " + enemy.transform.position + ": " + enemy.enemyType + " " + enemy.presentState + (enemy.eDamage.KilledStatusOfEnemy ? ", killed" : ""));
+            Console.WriteLine("enemy " + enemy.name + " at " + enemy.transform.position + ": " + enemy.enemyType + " " + enemy.presentState + (enemy.eDamage.KilledStatusOfEnemy ? ", killed" : "")
+                + (enemy.audio.played.Count > 0 ? ", last sound " + enemy.audio.played.Last().name : ""));
         }
         foreach (EnemyControllerTank tank in Object.FindObjectsOfType<EnemyControllerTank>())
         {

@@ -39,7 +39,7 @@ public class EnemyAnimationController : MonoBehaviour {
             // freezes them here.
             if (Time.timeScale == 1)
             {
-                // The gun and rifle branches mirror each other with different clip names. Keep
+                // The gun and rifle branches mirror each other with different clips and sounds. Keep
                 // them in step when changing either one.
                 if (gameObject.name == "Marine_Troop_gun")
                 {
@@ -56,7 +56,7 @@ public class EnemyAnimationController : MonoBehaviour {
                                 eControllerScript.LightOfGunON();
                                 if (PlayerPrefs.GetInt("Sound") == 1)
                                 {
-                                    this.audio.PlayOneShot(audioClips[0]);
+                                    this.audio.PlayOneShot(audioClips[1]);
                                 }
                                 // The queued pose follows the shot, and the Standing check below
                                 // leaves it alone while it plays.

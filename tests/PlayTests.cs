@@ -163,6 +163,7 @@ public class PlayTests : GameTest
         Assert.True(flashed);
         var played = rifle.GetComponent<AudioSource>().played;
         Assert.Contains(played, clip => clip.name == "Shot");
+        Assert.Equal(new[] { "GunShot" }, Find<AudioSource>("Marine_Troop_gun").played.Select(clip => clip.name).Distinct());
 
         PlayerPrefs.SetInt("Sound", 0);
         played.Clear();
