@@ -18,7 +18,7 @@ public class HelperTests : GameTest
     }
 
     [Fact]
-    public void G11_HelperAttacksAnyLiveEnemyAndSearchesAgain()
+    public void HelperAttacksAnyLiveEnemyAndSearchesAgain()
     {
         var attacked = new HashSet<string>();
         for (int tries = 0; tries < 12 && attacked.Count < 2; tries++)

@@ -5,7 +5,7 @@ using Xunit;
 public class LevelEndTests : GameTest
 {
     [Fact]
-    public void G8_GameOverShowsOnceAndItsButtonsWork()
+    public void GameOverShowsOnceAndItsButtonsWork()
     {
         Play();
         var sound = Find<AudioSource>("GamePlayController");
@@ -39,7 +39,7 @@ public class LevelEndTests : GameTest
     }
 
     [Fact]
-    public void G9_AKilledWaveSavesTheNextLevel()
+    public void AKilledWaveSavesTheNextLevel()
     {
         Play();
         Send("Marine_Troop_gun", "GetDamageOnHead");

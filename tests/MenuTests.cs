@@ -8,7 +8,7 @@ using Object = UnityEngine.Object;
 public class MenuTests : GameTest
 {
     [Fact]
-    public void M1_SoundButtonsSaveThePrefAndMuteTheScene()
+    public void SoundButtonsSaveThePrefAndMuteTheScene()
     {
         Assert.Equal(1, PlayerPrefs.GetInt("Sound"));
         Run("click SoundOnButton");
@@ -22,7 +22,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M2_PlayLoadsTheGameWithTheBarFollowing()
+    public void PlayLoadsTheGameWithTheBarFollowing()
     {
         Run("click PlayButton", "wait 0.1");
         Assert.Equal(0.2f / 0.9f, Find<UISlider>("ProgressBar").sliderValue, 3);
@@ -31,7 +31,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M2_TutorialAndSavedLevelNumbers()
+    public void TutorialAndSavedLevelNumbers()
     {
         Assert.Equal(1, Constants.LevelNo);
         Assert.Equal(1, PlayerPrefs.GetInt("StageNo"));
@@ -48,7 +48,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M3_MoreGamesOpensTheStudioPageAndEscapeQuits()
+    public void MoreGamesOpensTheStudioPageAndEscapeQuits()
     {
         Run("click MoreGamesButton");
         Assert.Contains("OpenURL https://apps.example/developer/example-studio", output.ToString());
@@ -58,7 +58,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M4_ChangeCyclesTheFourCharacters()
+    public void ChangeCyclesTheFourCharacters()
     {
         GameObject[] characters = Find<ChangeCharactor>("Characters").Players;
         foreach (int shown in new[] { 2, 3, 4, 1 })
@@ -69,7 +69,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void A1_OneBannerShownInTheMenuAndHiddenInPlay()
+    public void OneBannerShownInTheMenuAndHiddenInPlay()
     {
         Assert.True(BannerView.created.Single().visible);
         Assert.Equal(1, HZInterstitialAd.shown);
@@ -82,7 +82,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void A2_OneInterstitialShownWhenLoadedAndLoadedAgain()
+    public void OneInterstitialShownWhenLoadedAndLoadedAgain()
     {
         Play();
         Application.LoadLevel(0);

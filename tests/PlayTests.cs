@@ -10,7 +10,7 @@ using Object = UnityEngine.Object;
 public class PlayTests : GameTest
 {
     [Fact]
-    public void G1_PlayersStandAtTheSavedLevelsPositions()
+    public void PlayersStandAtTheSavedLevelsPositions()
     {
         PlayerPrefs.SetInt("LevelNo", 3);
         Application.LoadLevel(0);
@@ -26,7 +26,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G2_APlayerButtonSelectsThatPlayer()
+    public void APlayerButtonSelectsThatPlayer()
     {
         Play();
         Run("click Player3Button");
@@ -37,7 +37,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G4_PauseStopsTimeWithAdsAndItsButtonsWork()
+    public void PauseStopsTimeWithAdsAndItsButtonsWork()
     {
         Play();
         Run("click PauseButton");
@@ -62,7 +62,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G5_SoldiersRunThenAttackOrWander()
+    public void SoldiersRunThenAttackOrWander()
     {
         Play();
         var rifle = Find<EnemyController>("Marine_Troop_rifle");
@@ -88,7 +88,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G5_ShotDamageGoesByShooterAndTarget()
+    public void ShotDamageGoesByShooterAndTarget()
     {
         Play();
         foreach (string shooter in new[] { "Marine_Troop_rifle", "Marine_Troop_gun", "Marine_Troop_RocketGun" })
@@ -107,7 +107,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G5_AttackersStandThreeSecondsSitTwoAndKeepTheirCooldown()
+    public void AttackersStandThreeSecondsSitTwoAndKeepTheirCooldown()
     {
         Play();
         Run("wait 5");
@@ -145,7 +145,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G6_SoldiersPlayTheirClipsFlashAndSound()
+    public void SoldiersPlayTheirClipsFlashAndSound()
     {
         Play();
         var clips = new[] { "Marine_Troop_rifle", "Marine_Troop_gun", "Marine_Troop_RocketGun" }.Select(name => Find<Animation>(name).playing);
@@ -179,7 +179,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G7_DamageMovesTheBarAndBlinks()
+    public void DamageMovesTheBarAndBlinks()
     {
         Play();
         Send("GamePlayController", "Player4Damaged", 30f);
@@ -190,7 +190,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G7_UnderAttackThresholdDropsTo50ThenBy10InPlayOnly()
+    public void UnderAttackThresholdDropsTo50ThenBy10InPlayOnly()
     {
         Play();
         var game = Find<GamePlayController>("GamePlayController");
@@ -207,7 +207,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G7_BlinkShowsFourTimesAndIgnoresCallsWhileRunning()
+    public void BlinkShowsFourTimesAndIgnoresCallsWhileRunning()
     {
         Play();
         GameObject sprite = Find<BlinkSprite>("Player4Blink").thisSprite;
@@ -228,7 +228,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G10_TankDrivesUpFacesItsTargetAndFires()
+    public void TankDrivesUpFacesItsTargetAndFires()
     {
         Play();
         var tank = Find<EnemyControllerTank>("Tank");
@@ -260,7 +260,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G12_RocketFliesForwardAndIsGoneAfterItsTime()
+    public void RocketFliesForwardAndIsGoneAfterItsTime()
     {
         Play();
         Transform gunner = Find("Marine_Troop_RocketGun").transform;
@@ -276,7 +276,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G13_SoundSettingsApplyInPlayAndTheGateHidesInRealTime()
+    public void SoundSettingsApplyInPlayAndTheGateHidesInRealTime()
     {
         Play();
         Assert.Equal(0.5f, Find<AudioSource>("Music").volume);
@@ -293,7 +293,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void G14_EffectsGizmoAndHealthPickup()
+    public void EffectsGizmoAndHealthPickup()
     {
         Play();
         Send("Player1Position", "OnDrawGizmos");

@@ -4,7 +4,7 @@ using Xunit;
 public class TutorialTests : GameTest
 {
     [Fact]
-    public void T1_EachStepOpensTheNext()
+    public void EachStepOpensTheNext()
     {
         Run("click ShowTutorialButton", "wait 0.5");
         Assert.NotNull(Find("DemoLevel"));

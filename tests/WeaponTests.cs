@@ -4,7 +4,7 @@ using Xunit;
 public class WeaponTests : GameTest
 {
     [Fact]
-    public void G3_ShotsKillByHitPartAndZoomToggles()
+    public void ShotsKillByHitPartAndZoomToggles()
     {
         Play();
         Run("aim GunHead", "click ShootButton");
