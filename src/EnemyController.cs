@@ -14,12 +14,12 @@ public class EnemyController : MonoBehaviour {
 	public GameObject fireEffect;
 	public GameObject startPosition;
 	public float speed=10f;
-    public EnemyController.EnemyType enemyType = EnemyController.EnemyType.MoveOnPoints;
+    public EnemyType enemyType = EnemyType.MoveOnPoints;
     public float Radius=10f;
 	public float timeToAttackAgain;
 	private float timer;
     public bool attackTargetWarning = true;
-    public EnemyController.enemyState  presentState;
+    public enemyState  presentState;
     public EnemyDamage eDamage;
     public bool runningPlayer;
     public enum EnemyType  {RandomMove,MoveOnPoints,StaticPlace,Attacking};
@@ -27,7 +27,7 @@ public class EnemyController : MonoBehaviour {
     private bool attackTarget = true;
     private Vector3 randomPosition;
 
-    private EnemyController.EnemyType orignalEnemyType;
+    private EnemyType orignalEnemyType;
     private EnableEnemyShoot enableShoot;
     public float gunDamageOnPlayer = .2f;
     public float rifleDamageOnPlayer = .3f;
@@ -110,7 +110,7 @@ public class EnemyController : MonoBehaviour {
         {
             if (Time.timeScale == 1)
             {
-                if (enemyType == EnemyController.EnemyType.MoveOnPoints)
+                if (enemyType == EnemyType.MoveOnPoints)
                 {
                     // For example, speed 10 at 60 fps moves about 0.17 units per frame.
                     float travelSpeed = speed * Time.deltaTime;
@@ -131,7 +131,7 @@ public class EnemyController : MonoBehaviour {
                             {
                                 runningPlayer = !runningPlayer;
                                 gameObject.transform.LookAt(targetToLookAt.transform.position);
-                                enemyType = EnemyController.EnemyType.Attacking;
+                                enemyType = EnemyType.Attacking;
                                 presentState = enemyState.Idle;
                             }
                             else
@@ -144,11 +144,11 @@ public class EnemyController : MonoBehaviour {
                         {
                             // If shooting is off on arrival, the enemy wanders around the current
                             // endPosition.
-                            enemyType = EnemyController.EnemyType.RandomMove;
+                            enemyType = EnemyType.RandomMove;
                         }
                     }
                 }
-                else if (enemyType == EnemyController.EnemyType.RandomMove)
+                else if (enemyType == EnemyType.RandomMove)
                 {
                     if (!enableShoot.shootEnable)
                     {
@@ -172,16 +172,16 @@ public class EnemyController : MonoBehaviour {
 
                         // When shooting turns on again, the enemy runs to endPosition, which may
                         // already be positionToAttack.
-                        enemyType = EnemyController.EnemyType.MoveOnPoints;
+                        enemyType = EnemyType.MoveOnPoints;
                         presentState = enemyState.Runing;
                         runningPlayer = true;
                         gameObject.transform.LookAt(endPosition.transform.position);
                     }
                 }
-                else if (enemyType == EnemyController.EnemyType.StaticPlace)
+                else if (enemyType == EnemyType.StaticPlace)
                 {
                 }
-                else if (enemyType == EnemyController.EnemyType.Attacking)
+                else if (enemyType == EnemyType.Attacking)
                 {
                     // Only one shot per cooldown: attackTarget blocks new shots until timer passes
                     // timeToAttackAgain. For example, 2 means at most one shot every 2 seconds.
@@ -212,7 +212,7 @@ public class EnemyController : MonoBehaviour {
 
                     if (!enableShoot.shootEnable)
                     {
-                        enemyType = EnemyController.EnemyType.RandomMove;
+                        enemyType = EnemyType.RandomMove;
                     }
                 }
             }

@@ -31,7 +31,7 @@ public class HelpingSoilderController : MonoBehaviour
             {
                 // The integer Range upper bound is exclusive, so every found enemy, the last one
                 // included, can be picked.
-                targetToAttack = tempObject[UnityEngine.Random.Range(0, tempObject.Length)];
+                targetToAttack = tempObject[Random.Range(0, tempObject.Length)];
                 selfMode = helperMode.Attacking;
             }
 
